@@ -71,7 +71,6 @@ namespace UnityEngine
 
     public enum SendMessageOptions
     {
-        RequireReceiver,
         DontRequireReceiver
     }
 
@@ -122,22 +121,16 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool received = false;
             foreach (Component component in Components.ToArray())
             {
-                received |= Call(component, methodName);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                throw new MissingMethodException(name, methodName);
+                Call(component, methodName);
             }
         }
 
-        private static bool Call(Component component, string methodName)
+        private static void Call(Component component, string methodName)
         {
             MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
             method?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, null, null);
-            return method != null;
         }
     }
 
