@@ -49,16 +49,31 @@ public static class BasicStrategy
     };
 
     /// <summary>
-    /// Sums CardValue over every card with no ace adjustment, so the result is only as correct as
-    /// the CardValue values assigned to aces.
+    /// Sums CardValue over every card, counting each ace as 11, or as 1 while the sum would be over
+    /// 21; soft is true when an ace still counts 11.
     /// </summary>
-    private static int GetHandTotal(List<TheCards> thisHand)
+    private static int GetHandTotal(List<TheCards> thisHand, out bool soft)
     {
         int hand = 0;
+        int aces = 0;
         foreach (TheCards thisCard in thisHand)
         {
-            hand += thisCard.CardValue;
+            if (thisCard.Card.StartsWith("A"))
+            {
+                hand += 11;
+                aces++;
+            }
+            else
+            {
+                hand += thisCard.CardValue;
+            }
         }
+        while (hand > 21 && aces > 0)
+        {
+            hand -= 10;
+            aces--;
+        }
+        soft = aces > 0;
         return hand;
     }
 
@@ -132,8 +147,10 @@ public static class BasicStrategy
         }
         else
         {
-            // Totals under 5 or over 17 have no key and fall through to "Stand" below.
-            sPlayersHand = GetHandTotal(playersHand).ToString();
+            // A soft total uses the soft key, so A,2,4 is "A,6". Hard totals under 5 or over 17, and
+            // soft 21, have no key and fall through to "Stand" below.
+            int total = GetHandTotal(playersHand, out bool soft);
+            sPlayersHand = soft ? "A," + (total - 11) : total.ToString();
 
             if (dealersHand[0].Card.StartsWith("A"))
             {

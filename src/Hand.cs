@@ -13,7 +13,7 @@ public class Hand
 
     /// <summary>
     /// Counts each ace as 11, or as 1 while the total would be over 21, and sets its CardValue to
-    /// match, so that BasicStrategy's sum of CardValue is the hand's total.
+    /// match.
     /// </summary>
     public int Total()
     {
