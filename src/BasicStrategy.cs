@@ -49,31 +49,13 @@ public static class BasicStrategy
     };
 
     /// <summary>
-    /// Sums CardValue over every card, counting each ace as 11, or as 1 while the sum would be over
-    /// 21; soft is true when an ace still counts 11.
+    /// The hand's total by Hand.Total, which sets each ace's CardValue to 11 or 1; soft is true when
+    /// an ace still counts 11.
     /// </summary>
     private static int GetHandTotal(List<TheCards> thisHand, out bool soft)
     {
-        int hand = 0;
-        int aces = 0;
-        foreach (TheCards thisCard in thisHand)
-        {
-            if (thisCard.Card.StartsWith("A"))
-            {
-                hand += 11;
-                aces++;
-            }
-            else
-            {
-                hand += thisCard.CardValue;
-            }
-        }
-        while (hand > 21 && aces > 0)
-        {
-            hand -= 10;
-            aces--;
-        }
-        soft = aces > 0;
+        int hand = new Hand { Cards = thisHand }.Total();
+        soft = thisHand.Exists(thisCard => thisCard.CardValue == 11);
         return hand;
     }
 
